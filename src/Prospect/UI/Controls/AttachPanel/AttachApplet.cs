@@ -93,6 +93,15 @@ namespace QuaviLor.Prospect.UI.Controls.AttachPanel
             // Underline the link only on hover
             label.LinkBehavior = LinkBehavior.HoverUnderline;
             label.Show();
+
+            // Open, Save and Delete on a right-click menu, over the icon and the label alike
+            ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Items.Add("Open", bmpOpen, new EventHandler(Menu_OpenClick));
+            menu.Items.Add("Save", bmpSave, new EventHandler(Menu_SaveClick));
+            menu.Items.Add("Delete", bmpDelete, new EventHandler(Menu_DeleteClick));
+            ContextMenuStrip = menu;
+            label.ContextMenuStrip = menu;
+
             // Set the width and height based on the size of the label and icon
             Width = 25 + label.Width;
             // The height follows the label alone, so a small icon has to fit within the label's
