@@ -24,7 +24,8 @@ namespace QuaviLor.Classes
 		{
 			// The associated icon may hold no image of that size, so it is scaled to it
 			using (Icon icon = Icon.ExtractAssociatedIcon(filename))
-			using (Bitmap bmp = new Bitmap(icon.ToBitmap(), (int)size, (int)size))
+			using (Bitmap image = icon.ToBitmap())
+			using (Bitmap bmp = new Bitmap(image, (int)size, (int)size))
 			{
 				return Icon.FromHandle(bmp.GetHicon());
 			}
