@@ -137,12 +137,20 @@ namespace QuaviLor.Tests
 		public void NewLinkHasASmallIconAndLeavesNoTemporaryFile()
 		{
 			string file = Files("report.pdf")[0];
+			string[] before = Directory.GetFiles(Path.GetTempPath(), "*.pdf");
 
 			AttachLink link = new AttachLink(file);
 
 			Assert.Equal(16, link.Icon.Width);
 			Assert.Equal(16, link.Icon.Height);
-			Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), Path.GetFileName(file))));
+			Assert.Equal(before, Directory.GetFiles(Path.GetTempPath(), "*.pdf"));
+
+			// An attachment that already lies in the temp folder is left as it was
+			string inTemp = Path.Combine(Path.GetTempPath(), Path.GetFileName(file));
+			File.WriteAllText(inTemp, "attachment");
+			new AttachLink(inTemp);
+			Assert.Equal("attachment", File.ReadAllText(inTemp));
+			File.Delete(inTemp);
 		}
 	}
 }

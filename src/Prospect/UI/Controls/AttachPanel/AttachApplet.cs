@@ -71,9 +71,9 @@ namespace QuaviLor.Prospect.UI.Controls.AttachPanel
             strText = Path.GetFileName(Filename);  // strip the filename off of the path
 
             // Get the icon for the filetype passed in by creating a blank temporary file with the right extention
-            string tempFilename = Path.GetTempPath() + strText;
-            // The temporary file carries the attachment's own file name, so its extension matches
-            // the attachment's. It must exist when the icon is extracted, and it is deleted
+            string tempFilename = Path.GetTempPath() + Guid.NewGuid().ToString("N") + Path.GetExtension(strText);
+            // The temporary file takes a new name with the attachment's extension, so no existing
+            // file is overwritten. It must exist when the icon is extracted, and it is deleted
             // straight after.
             StreamWriter sw = new StreamWriter(tempFilename);
             sw.WriteLine("");
@@ -116,6 +116,20 @@ namespace QuaviLor.Prospect.UI.Controls.AttachPanel
             // The icon is drawn before the base paint runs. The label is a child control, so it
             // paints itself on top.
             base.OnPaint(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The menu, its images and the icon belong to this link alone
+            if (disposing)
+            {
+                ContextMenuStrip?.Dispose();
+                icoIcon?.Dispose();
+                bmpOpen.Dispose();
+                bmpSave.Dispose();
+                bmpDelete.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         private void label_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -341,7 +355,7 @@ namespace QuaviLor.Prospect.UI.Controls.AttachPanel
                 for (int i = 0; i < alLinks.Count; i++)
                 {
                     // Increment the Y position if it's the first control of a row
-                    if ((x + ((AttachLink)alLinks[i]).Width) > this.Width)
+                    if (x > 0 && (x + ((AttachLink)alLinks[i]).Width) > this.Width)
                     {
                         // The row step uses the height of the link that wraps, not the tallest
                         // link in the row above.
