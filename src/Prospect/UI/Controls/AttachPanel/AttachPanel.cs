@@ -190,10 +190,8 @@ namespace QuaviLor.Prospect.UI.Controls.AttachPanel
 				// Each call builds a new LinkClass holding the text and filename, so changing it
 				// does not touch the panel. An index outside 0..LinkCount-1 throws from the
 				// ArrayList.
-				LinkClass theLink = new LinkClass(((AttachLink)alLinks[Index]).Text,
+				return new LinkClass(((AttachLink)alLinks[Index]).Text,
 					((AttachLink)alLinks[Index]).Filename);
-
-				return theLink;
 			}
 		}
 
