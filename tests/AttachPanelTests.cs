@@ -5,6 +5,7 @@ namespace QuaviLor.Tests
 	using System.Linq;
 	using System.Reflection;
 	using System.Windows.Forms;
+	using QuaviLor.Classes;
 	using QuaviLor.Prospect.UI.Controls.AttachPanel;
 	using Xunit;
 
@@ -141,8 +142,8 @@ namespace QuaviLor.Tests
 
 			AttachLink link = new AttachLink(file);
 
-			Assert.Equal(16, link.Icon.Width);
-			Assert.Equal(16, link.Icon.Height);
+			Assert.Equal((int)IconSize.Small, link.Icon.Width);
+			Assert.Equal((int)IconSize.Small, link.Icon.Height);
 			Assert.Equal(before, Directory.GetFiles(Path.GetTempPath(), "*.pdf"));
 
 			// An attachment that already lies in the temp folder is left as it was
